@@ -1,0 +1,10 @@
+namespace com.quavanex.catjwsinfra.catjwsitype
+{
+	/**
+	 * Holds a string given back by a service.
+	 */
+	public class StringHolder
+	{
+		public string value;
+	}
+}

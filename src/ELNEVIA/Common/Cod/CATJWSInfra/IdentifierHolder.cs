@@ -1,0 +1,10 @@
+namespace com.quavanex.catjwsinfra
+{
+	/**
+	 * Holds an identifier given back by a service.
+	 */
+	public class IdentifierHolder
+	{
+		public Identifier value;
+	}
+}

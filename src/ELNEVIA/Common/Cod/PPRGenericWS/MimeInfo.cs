@@ -1,0 +1,10 @@
+namespace com.quavanex.pprgenericws
+{
+	/**
+	 * The MIME type of a document.
+	 */
+	public class MimeInfo
+	{
+		public string mimeType;
+	}
+}

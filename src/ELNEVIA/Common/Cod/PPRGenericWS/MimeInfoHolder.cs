@@ -1,0 +1,10 @@
+namespace com.quavanex.pprgenericws
+{
+	/**
+	 * Holds the MIME information given back by a service.
+	 */
+	public class MimeInfoHolder
+	{
+		public MimeInfo value;
+	}
+}

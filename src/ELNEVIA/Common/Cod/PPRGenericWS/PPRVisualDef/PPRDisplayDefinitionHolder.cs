@@ -1,0 +1,10 @@
+namespace com.quavanex.pprgenericws.pprvisualdef
+{
+	/**
+	 * Holds a display definition given back by a service.
+	 */
+	public class PPRDisplayDefinitionHolder
+	{
+		public PPRDisplayDefinition value;
+	}
+}

@@ -1,0 +1,10 @@
+namespace com.quavanex.pprgenericws
+{
+	/**
+	 * Identifies a package.
+	 */
+	public class PackageIdentifier
+	{
+		public string internalIdentifier;
+	}
+}
